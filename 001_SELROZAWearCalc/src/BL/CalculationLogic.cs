@@ -45,7 +45,7 @@ namespace SELROZA.WearCalc.BL
         /// </summary>
         public static void ClearCalculation()
         {
-            LocalState.Instance.CurrentCalculation = new Calculation();
+            LocalState.Instance.CurrentCalculation = new Models.Calculation();
 
             // Set measurement to user's selected unit
             if (LocalState.Instance.CurrentUser != null)

@@ -35,7 +35,7 @@ namespace SELROZA.WearCalc.Clients
             client.Timeout = TimeSpan.FromMinutes(2);
         }
 
-        public async Task<bool> ShareCalculation(Calculation calc, string shareToEmail, Guid userId)
+        public async Task<bool> ShareCalculation(Models.Calculation calc, string shareToEmail, Guid userId)
         {
             // When offline, the alert is shown and false is returned without sending a request or
             // any messenger message.

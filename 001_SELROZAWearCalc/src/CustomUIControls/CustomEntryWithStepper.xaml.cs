@@ -1,6 +1,5 @@
 using System;
 using Xamarin.Forms;
-using SELROZA.WearCalc.Resources;
 using SELROZA.WearCalc.ErrorHandling;
 
 namespace SELROZA.WearCalc.CustomUIControls

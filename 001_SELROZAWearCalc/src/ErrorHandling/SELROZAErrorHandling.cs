@@ -18,20 +18,26 @@ namespace SELROZA.WearCalc.ErrorHandling
         }
 
         /// <summary>
-        /// Being async void, the caller cannot await it, and the exception thrown when canContinue
+        /// Being async void, the caller cannot await it, and the exception thrown when showDialog
         /// is false is never seen by the caller; it is raised on the synchronization context
-        /// instead.
+        /// instead. With logResult the exception is only written to the log: no analytics, dialog
+        /// or throw, so a failing analytics call cannot come back here.
         /// </summary>
-        public static async void HandleException(Exception ex, bool canContinue, UserFriendlyErrorMessage userMessage, [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int sourceLineNumber = 0, bool sendError = true)
+        public static async void HandleException(this Exception ex, bool showDialog = true, UserFriendlyErrorMessage userFriendlyErrorMessage = UserFriendlyErrorMessage.CommonError, [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int sourceLineNumber = 0, bool sendError = true, bool logResult = false)
         {
+            if (logResult)
+            {
+                Console.WriteLine("Handled exception in " + memberName + ": " + ex);
+                return;
+            }
             if (sendError)
             {
                 // The analytics event is logged before any dialog or throw, so it is recorded
                 // whether or not the app can continue.
                 AppcenterAnalyticEvents.Instance.LogExceptionEvent(memberName, ex);
             }
-            string userErrorMessage = GetErrorMessage(userMessage);
-            if (canContinue)
+            string userErrorMessage = GetErrorMessage(userFriendlyErrorMessage);
+            if (showDialog)
             {
                 // The alert is shown on the topmost page of the main page's navigation stack; this
                 // throws if the stack is empty.
@@ -61,11 +67,11 @@ namespace SELROZA.WearCalc.ErrorHandling
             }
         }
 
-        public static async void HandleError(string message, UserFriendlyErrorMessage userMessage, bool sendError = true, string customErrorMessage = "", [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int sourceLineNumber = 0)
+        public static async void HandleError(string message, UserFriendlyErrorMessage userMessage, bool logResult = true, string customErrorMessage = "", string logMessage = "", [CallerMemberName] string memberName = "", [CallerFilePath] string sourceFilePath = "", [CallerLineNumber] int sourceLineNumber = 0)
         {
-            if (sendError)
+            if (logResult)
             {
-                SELROZAException exceptionToBeSubmitted = new SELROZAException(message);
+                SELROZAException exceptionToBeSubmitted = new SELROZAException(string.IsNullOrEmpty(logMessage) ? message : logMessage);
                 AppcenterAnalyticEvents.Instance.LogExceptionEvent(memberName, exceptionToBeSubmitted);
             }
             string userErrorMessage;

@@ -25,6 +25,17 @@ namespace SELROZA.WearCalc.Messengers
         }
 
         ///
+        /// The calculation pages, sent as int with CALCULATION_VIEW_CHANGED
+        ///
+        public enum CalcViews
+        {
+            FRONTPAGE = 0,
+            INTROPAGE = 1,
+            APPSTEP2 = 2,
+            APPRESULTS = 3
+        }
+
+        ///
         /// Default constructor
         ///
         private CalculationMessenger()

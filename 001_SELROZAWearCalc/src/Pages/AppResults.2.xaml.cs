@@ -4,10 +4,18 @@ using Xamarin.Forms.Xaml;
 
 namespace SELROZA.WearCalc.Pages {
 
-	[XamlCompilation(XamlCompilationOptions.Compile)]
 	public partial class AppResults : ContentPage {
 
-		public AppResults() { InitializeComponent(); }
+		private StackLayout AppResultsStackLayoutContent, AppResultsStackLayoutServiceLifeResults, AppResultsStackLayoutThicknessResults, AppResultsStackLayoutCombinedResultsGraph;
+		private Grid AppResultsGridHorizontalLine;
+		private AbsoluteLayout AppResultsAbsLayoutGraph, AppResultsChartAbsoluteLayoutArea;
+		private Image AppResultsImgCombinedResultGraphPath;
+		private Label AppResultsLblTopHeaderOreSelection, AppResultsLblTopHeaderUpgradingFrom, AppResultsLblTopHeaderUpgradingTo, AppResultsLblTopHeaderEstimatedServiceLife,
+			AppResultsLblHoursValue, AppResultsLblHours, AppResultsLblServiceLifeIncreaseValue, AppResultsLblServiceLifeIncrease, AppResultsLblTopHeaderCorrespondingThickness,
+			AppResultsLblCorrespondingThicknessValue, AppResultsLblCorrespondingThickness, AppResultsLblReducedWeightValue, AppResultsLblReducedWeight, AppResultsLblNoticeDuroxite100;
+		private Label ChartLblBeforeUpgrading, ChartLblAfterUpgrading, ChartLblThick1, ChartLblThick2, ChartLblThick3, ChartLblThick4, ChartLblThick5,
+			ChartLblThickUnit1, ChartLblThickUnit2, ChartLblThickUnit3, ChartLblThickUnit4, ChartLblThickUnit5, ChartLblLife1, ChartLblLife2, ChartLblLife3, ChartLblLife4, ChartLblLife5,
+			ChartLblLifeUnit1, ChartLblLifeUnit2, ChartLblLifeUnit3, ChartLblLifeUnit4, ChartLblLifeUnit5;
 
 		/// <summary>
 		/// Gray for the "before" labels; the thickness labels after the first are white so they

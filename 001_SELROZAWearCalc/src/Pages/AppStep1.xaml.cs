@@ -2,6 +2,8 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SELROZA.WearCalc.CustomUIControls;
 using SELROZA.WearCalc.Extensions;
+using SELROZA.WearCalc.AnalyticsAndLogs;
+using SELROZA.WearCalc.Messengers;
 
 namespace SELROZA.WearCalc.Pages {
 
@@ -32,6 +34,49 @@ namespace SELROZA.WearCalc.Pages {
 
         public AppStep1() {
             InitializeComponent();
+            NavigationPage.SetHasNavigationBar(this, false);
+            AppcenterAnalyticEvents.Instance.TrackNavigationToPage(Title);
+            // The unit notification is shown on every new calculation until it is closed.
+            AppStep1UnitNotificationStack.IsVisible = true;
+        }
+
+        private void AppStep1LblUnitSettingNotification_Tapped(object sender, System.EventArgs e) {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+            NavigationMessenger.Instance.Send(NavigationMessenger.NavigationMessages.NAVIGATE_After_AppStep1LblUnitSettingNotification_Tapped);
+        }
+
+        private void AppStep1ImgCloseUnitSettingNotification_Tapped(object sender, System.EventArgs e) {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+            AppStep1UnitNotificationStack.IsVisible = false;
+        }
+
+        // The pickers' SelectedIndex is bound TwoWay, so the view model takes the new selection;
+        // the handlers track the choice.
+        private void AppStep1LblRockType_OnSelectedIndexChanged(object sender, System.EventArgs e) {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+        }
+
+        private void AppStep1PickerReferenceSteel_OnSelectedIndexChanged(object sender, System.EventArgs e) {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+        }
+
+        private void AppStep1PickerWearSteel_OnSelectedIndexChanged(object sender, System.EventArgs e) {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+        }
+
+        private void AppStep1ImgServiceLifeArrowLeftIconButton_Tapped(object sender, System.EventArgs e) {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+            CalculationMessenger.Instance.Send(CalculationMessenger.CalcMessages.CALC_SERVICE_LIFE_DECREASE);
+        }
+
+        private void AppStep1ImgServiceLifeArrowRightIconButton_Tapped(object sender, System.EventArgs e) {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+            CalculationMessenger.Instance.Send(CalculationMessenger.CalcMessages.CALC_SERVICE_LIFE_INCREASE);
+        }
+
+        private void AppStep1BtnNext_Clicked(object sender, System.EventArgs e) {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+            NavigationMessenger.Instance.Send(NavigationMessenger.NavigationMessages.NAVIGATE_After_AppStep1BtnNext_Clicked);
         }
 
         /// <summary>

@@ -1,8 +1,9 @@
 using System;
 using Microsoft.AppCenter.Analytics;
+using SELROZA.WearCalc.AnalyticsAndLogs;
 using SELROZA.WearCalc.CustomUIControls;
 using SELROZA.WearCalc.Extensions;
-using SELROZA.WearCalc.Extensions.Logging;
+using SELROZA.WearCalc.Messengers;
 using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 
@@ -10,9 +11,41 @@ namespace SELROZA.WearCalc.Pages
 {
     public partial class AppStep2 : ContentPage
     {
+        private StackLayout AppStep2StackLayoutContent, AppStep2StackLayoutServiceLifeForm, AppStep2StackLayoutThicknessForm;
+        private Label AppStep2LblComparisonMode, AppStep2LblServiceLifeForm, AppStep2LblUnitUsedForServiceLife, AppStep2LblThicknessForm;
+        private CustomPicker AppStep2PickerComparisonMode, AppStep2PickerUnitUsedForServiceLife;
+        private CustomEntryWithStepper AppStep2CurrentServiceLife, AppStep2TargetServiceLife, AppStep2CurrentThickness, AppStep2MinimumAllowedThickness;
+        private Button AppStep2BtnNext;
+
         public AppStep2()
         {
             InitializeComponent();
+            NavigationPage.SetHasNavigationBar(this, false);
+            AppcenterAnalyticEvents.Instance.TrackNavigationToPage(Title);
+        }
+
+        protected override void OnAppearing()
+        {
+            base.OnAppearing();
+            CalculationMessenger.Instance.Send(CalculationMessenger.CalcMessages.CALCULATION_VIEW_CHANGED, (int)CalculationMessenger.CalcViews.APPSTEP2);
+        }
+
+        // The pickers' SelectedIndex is bound TwoWay, so the view model takes the new selection;
+        // the handlers track the choice.
+        private void AppStep2PickerComparisonMode_OnSelectedIndexChanged(object sender, EventArgs e)
+        {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+        }
+
+        private void AppStep2PickerUnitUsedForServiceLife_OnSelectedIndexChanged(object sender, EventArgs e)
+        {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+        }
+
+        private void AppStep2BtnNext_Clicked(object sender, EventArgs e)
+        {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+            NavigationMessenger.Instance.Send(NavigationMessenger.NavigationMessages.NAVIGATE_After_AppStep2BtnNext_Clicked);
         }
 
         /// <summary>

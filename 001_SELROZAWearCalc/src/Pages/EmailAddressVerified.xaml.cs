@@ -4,7 +4,6 @@ using Xamarin.Forms;
 using Xamarin.Forms.Xaml;
 using SELROZA.WearCalc.AnalyticsAndLogs;
 using SELROZA.WearCalc.Messengers;
-using static SELROZA.WearCalc.Config.Constants;
 using SELROZA.WearCalc.ViewModels;
 
 namespace SELROZA.WearCalc.Pages

@@ -5,9 +5,7 @@ using Xamarin.Forms.Xaml;
 
 using SELROZA.WearCalc.AnalyticsAndLogs;
 using SELROZA.WearCalc.Messengers;
-using SELROZA.WearCalc.Res;
 using SELROZA.WearCalc.CustomUIControls;
-using SELROZA.WearCalc.Model.ViewModel;
 
 namespace SELROZA.WearCalc.Pages
 {

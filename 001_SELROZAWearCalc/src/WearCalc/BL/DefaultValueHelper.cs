@@ -9,14 +9,14 @@ namespace SELROZA.WearCalc.WearCalc.BL
     public static class DefaultValueHelper
     {
         /// <summary>
-        /// Only ContactByServiceLife uses its own service life defaults. Every other comparison
+        /// Only ServiceLife uses its own service life defaults. Every other comparison
         /// mode falls back to the Advanced defaults.
         /// </summary>
         public static DefaultValues DefaultValueForCurrentServiceLife(int comparisonTypeIndex, int timeUnitIndex)
         {
             var timeUnitType = (WearCalcTimeUnitType)timeUnitIndex;
 
-            if (comparisonTypeIndex != (int)WearCalcComparisonType.ContactByServiceLife)
+            if (comparisonTypeIndex != (int)WearCalcComparisonType.ServiceLife)
             {
                 switch ((WearCalcTimeUnitType)timeUnitType)
                 {
@@ -97,7 +97,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
         }
 
         /// <summary>
-        /// ContactByThickness has its own thickness defaults. Every other mode, including unknown
+        /// Thickness has its own thickness defaults. Every other mode, including unknown
         /// indices, uses the Advanced defaults.
         /// </summary>
         public static DefaultValues DefaultValueForCurrentThickness(int comparisonTypeIndex, int metricUnitTypeIndex)
@@ -106,7 +106,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
 
             switch (comparisonTypeIndex)
             {
-                case (int)WearCalcComparisonType.ContactByThickness:
+                case (int)WearCalcComparisonType.Thickness:
                     {
                         switch ((WearCalcMetricUnitType)metricUnitType)
                         {
@@ -123,7 +123,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                                 }
                         }
                     }
-                case (int)WearCalcComparisonType.Advanced:
+                case (int)WearCalcComparisonType.CombinedServiceLifeAndThickness:
                 default:
                     {
                         switch ((WearCalcMetricUnitType)metricUnitType)

@@ -28,7 +28,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
             var referenceType = (WearCalcSteelType)referenceSteelIndex;
             var wearSteelType = (WearCalcSteelType)wearSteelIndex;
 
-            if (comparisonType == WearCalcComparisonType.Advanced)
+            if (comparisonType == WearCalcComparisonType.CombinedServiceLifeAndThickness)
             {
                 return targetServiceLife;
             }
@@ -57,7 +57,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
             var referenceType = (WearCalcSteelType)referenceSteelIndex;
             var wearSteelType = (WearCalcSteelType)wearSteelIndex;
 
-            if (comparisonType == WearCalcComparisonType.Advanced)
+            if (comparisonType == WearCalcComparisonType.CombinedServiceLifeAndThickness)
             {
                 if (targetServiceLife >= 100)
                 {
@@ -174,11 +174,11 @@ namespace SELROZA.WearCalc.WearCalc.BL
 
             switch ((WearCalcComparisonType)comparisonTypeIndex)
             {
-                case WearCalcComparisonType.Advanced:
+                case WearCalcComparisonType.CombinedServiceLifeAndThickness:
                     {
                         return advancedCalculationCombinedResult.Life;
                     }
-                case WearCalcComparisonType.ContactByThickness:
+                case WearCalcComparisonType.Thickness:
                 default:
                     {
                         // The calculation of the estimated life has been done, simply return the result.
@@ -211,7 +211,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
 
             switch ((WearCalcComparisonType)comparisonTypeIndex)
             {
-                case WearCalcComparisonType.Advanced:
+                case WearCalcComparisonType.CombinedServiceLifeAndThickness:
                     {
                         if (advancedCalculationCombinedResult.Life > 1)
                         {
@@ -230,7 +230,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
 
                         break;
                     }
-                case WearCalcComparisonType.ContactByThickness:
+                case WearCalcComparisonType.Thickness:
                 default:
                     {
                         // The calculation of the estimated life has been done, simply return the result.
@@ -274,7 +274,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                                                    .GetServiceLife(rockType, referenceType, wearSteelType);
             switch ((WearCalcComparisonType)comparisonTypeIndex)
             {
-                case WearCalcComparisonType.Advanced:
+                case WearCalcComparisonType.CombinedServiceLifeAndThickness:
                     {
                         var advCalcResult = Calculation.Instance
                                                        .GetAdvancedCombinedCalcResult(serviceLifeCalcResult,
@@ -283,7 +283,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
 
                         return advCalcResult.EstimatedMinimumThickness;
                     }
-                case WearCalcComparisonType.ContactByThickness:
+                case WearCalcComparisonType.Thickness:
                 default:
                     {
                         var thicknessCalcResult = Calculation.Instance
@@ -312,7 +312,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                                                    .GetServiceLife(rockType, referenceType, wearSteelType);
             switch ((WearCalcComparisonType)comparisonTypeIndex)
             {
-                case WearCalcComparisonType.Advanced:
+                case WearCalcComparisonType.CombinedServiceLifeAndThickness:
                     {
                         var advCalcResult = Calculation.Instance
                                                        .GetAdvancedCombinedCalcResult(serviceLifeCalcResult,
@@ -339,7 +339,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                                 }
                         }
                     }
-                case WearCalcComparisonType.ContactByThickness:
+                case WearCalcComparisonType.Thickness:
                 default:
                     {
                         var thicknessCalcResult = Calculation.Instance
@@ -386,7 +386,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                                                    .GetServiceLife(rockType, referenceType, wearSteelType);
             switch ((WearCalcComparisonType)comparisonTypeIndex)
             {
-                case WearCalcComparisonType.Advanced:
+                case WearCalcComparisonType.CombinedServiceLifeAndThickness:
                     {
                         var advCalcResult = Calculation.Instance
                                                        .GetAdvancedCombinedCalcResult(serviceLifeCalcResult,
@@ -395,7 +395,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
 
                         return advCalcResult.WeightPercentage;
                     }
-                case WearCalcComparisonType.ContactByThickness:
+                case WearCalcComparisonType.Thickness:
                 default:
                     {
                         var thicknessCalcResult = Calculation.Instance
@@ -423,7 +423,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                                                    .GetServiceLife(rockType, referenceType, wearSteelType);
             switch ((WearCalcComparisonType)comparisonTypeIndex)
             {
-                case WearCalcComparisonType.Advanced:
+                case WearCalcComparisonType.CombinedServiceLifeAndThickness:
                     {
                         var advCalcResult = Calculation.Instance
                                                        .GetAdvancedCombinedCalcResult(serviceLifeCalcResult,
@@ -432,7 +432,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
 
                         return advCalcResult.WeightPercentage.ToString("0.0") + " %";
                     }
-                case WearCalcComparisonType.ContactByThickness:
+                case WearCalcComparisonType.Thickness:
                 default:
                     {
                         var thicknessCalcResult = Calculation.Instance

@@ -1,0 +1,6 @@
+namespace SELROZA.WearCalc.ViewModels
+{
+    public class TermsViewModel : BaseViewModel
+    {
+    }
+}
