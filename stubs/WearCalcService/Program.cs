@@ -163,11 +163,13 @@ api.MapGet("/GetStartUpData", (HttpRequest request) =>
     long ticks = QueryLong(request, "currentTermsDate");
     DateTime currentTermsDate = ticks > 0 && ticks <= DateTime.MaxValue.Ticks ? new DateTime(ticks) : DateTime.MinValue;
     Version appVersion = ParseVersion(request.Query["appVersion"]);
+    // Read again, so that new terms or a new lowest version take effect without a restart.
+    Settings current = LoadSettings();
     return Results.Json(new StartUpDTO
     {
-        RequiredToUpdateApp = appVersion != null && appVersion < ParseVersion(settings.LowestSupportedAppVersion),
-        NewTermsAvailable = settings.Terms.Date > currentTermsDate,
-        Terms = settings.Terms
+        RequiredToUpdateApp = appVersion != null && appVersion < ParseVersion(current.LowestSupportedAppVersion),
+        NewTermsAvailable = current.Terms.Date > currentTermsDate,
+        Terms = current.Terms
     });
 });
 

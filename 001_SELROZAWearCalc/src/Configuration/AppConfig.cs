@@ -45,7 +45,7 @@ namespace SELROZA.WearCalc.Configuration
 
             // Every service endpoint below shares this prefix. Changing it moves all of them
             // together.
-            string prefix = "https://service.example/api/";
+            string prefix = System.Environment.GetEnvironmentVariable("WEARCALC_SERVICE_URL") ?? "https://service.example/api/";
 
             AuthUser = "YOUR_AUTH_USER";
             AuthPass = "YOUR_AUTH_PASS";

@@ -15,7 +15,7 @@ namespace SELROZA.WearCalc.Extensions
     {
         private static string PathOf(string name)
         {
-            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "WearCalc");
+            var folder = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData, Environment.SpecialFolderOption.Create), "WearCalc");
             Directory.CreateDirectory(folder);
             return Path.Combine(folder, name);
         }

@@ -4,6 +4,8 @@ using Android.Graphics;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(Editor), typeof(CustomEditorRenderer))]
+
 namespace SELROZA.WearCalc.Android.CustomUIControls
 {
     public class CustomEditorRenderer : EditorRenderer

@@ -4,6 +4,8 @@ using Android.Graphics;
 using Xamarin.Forms;
 using Xamarin.Forms.Platform.Android;
 
+[assembly: ExportRenderer(typeof(Entry), typeof(CustomEntryRenderer))]
+
 namespace SELROZA.WearCalc.Android.CustomUIControls
 {
     public class CustomEntryRenderer : EntryRenderer

@@ -11,6 +11,8 @@ using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
 using SELROZAWearCalc = SELROZA.WearCalc.CustomUIControls;
 
+[assembly: ExportRenderer(typeof(SELROZA.WearCalc.CustomUIControls.CustomPicker), typeof(SELROZA.WearCalc.Android.Dependency.CustomPickerRenderer))]
+
 namespace SELROZA.WearCalc.Android.Dependency
 {
     /// <summary>

@@ -5,6 +5,8 @@ using Android.Net;
 using Android.Util;
 using SELROZA.WearCalc.Dependency;
 
+[assembly: Xamarin.Forms.Dependency(typeof(SELROZA.WearCalc.Android.Dependency.NetworkStatus))]
+
 namespace SELROZA.WearCalc.Android.Dependency
 {
     public class NetworkStatus : INetworkStatus

@@ -1,0 +1,21 @@
+using Android.App;
+using Android.OS;
+using Xamarin.Forms;
+using Xamarin.Forms.Platform.Android;
+
+namespace SELROZA.WearCalc.Android
+{
+    /// <summary>
+    /// The launcher activity: starts Forms and loads the shared app.
+    /// </summary>
+    [Activity(MainLauncher = true)]
+    public class MainActivity : FormsAppCompatActivity
+    {
+        protected override void OnCreate(Bundle bundle)
+        {
+            base.OnCreate(bundle);
+            Forms.Init(this, bundle);
+            LoadApplication(new App());
+        }
+    }
+}
