@@ -1,9 +1,12 @@
+using System;
+using SELROZA.WearCalc.Android;
 using SELROZA.WearCalc.BL;
 using SELROZA.WearCalc.Models;
 using SELROZA.WearCalc.SharedState;
 using SELROZA.WearCalc.Translations;
 using SELROZA.WearCalc.WearCalc.BL;
 using SELROZA.WearCalc.WearCalc.Data;
+using SELROZA.WearCalc.WearCalc.DTO;
 using Xunit;
 
 [assembly: CollectionBehavior(DisableTestParallelization = true)]
@@ -76,6 +79,28 @@ namespace SELROZA.WearCalc.Tests
             Assert.Equal("-31.1 %", calc.ResultReducedWeightPercentageStringFormatted);
             Assert.Equal("33.1", calc.ChartServiceLifeMiddleBarValueStringFormatted);  // (39.17 + 27) / 2
             Assert.Equal("21.1", calc.ChartThicknessMiddleBarValueStringFormatted);    // (25 + 17.23) / 2
+        }
+
+        [Fact]
+        public void SharePayload_CarriesTheFormattedResults()
+        {
+            // The platform part, as MainActivity starts it, gives ResultToDTO its time zone.
+            Xamarin.Forms.Forms.Init(new MainActivity(), null);
+            var calc = Calculate(WearCalcComparisonType.CombinedServiceLifeAndThickness, WearCalcSteelType.Hardox_400, WearCalcSteelType.Hardox_500);
+            var userId = Guid.NewGuid();
+
+            var dto = ResultHelper.ResultToDTO(calc, "to@mail.example", userId);
+
+            Assert.Equal(WearCalcResultDTOComparisonType.CombinedServiceLifeAndThickness, dto.ComparisonType);
+            Assert.Equal("+ 35.0 %", dto.ServiceLifeIncreasePercentage);
+            Assert.Equal("+ 95.8 %", dto.ServiceLifeIncrementVSReferenceSteelPercentage);
+            Assert.Equal("mm", dto.ThicknessUnit);
+            Assert.Equal("25.0", dto.CurrentThickness);
+            Assert.Equal("17.2", dto.ResultThicknessReduction);
+            Assert.Equal("27", dto.TargetServiceLife);
+            Assert.Equal(TimeZoneInfo.Local.BaseUtcOffset, dto.PhoneDateTimeZoneOffset);
+            Assert.Equal(Translator.Instance.ci.Name, dto.TranslationsLanguage);
+            Assert.Equal(("to@mail.example", userId), (dto.ShareToEmail, dto.UserId));
         }
 
         [Fact]

@@ -16,6 +16,7 @@ namespace SELROZA.WearCalc.Pages {
 		private Label ChartLblBeforeUpgrading, ChartLblAfterUpgrading, ChartLblThick1, ChartLblThick2, ChartLblThick3, ChartLblThick4, ChartLblThick5,
 			ChartLblThickUnit1, ChartLblThickUnit2, ChartLblThickUnit3, ChartLblThickUnit4, ChartLblThickUnit5, ChartLblLife1, ChartLblLife2, ChartLblLife3, ChartLblLife4, ChartLblLife5,
 			ChartLblLifeUnit1, ChartLblLifeUnit2, ChartLblLifeUnit3, ChartLblLifeUnit4, ChartLblLifeUnit5;
+		private Label AppResultsLblActionShare, AppResultsLblActionSave, AppResultsLblActionClose;
 
 		/// <summary>
 		/// Gray for the "before" labels; the thickness labels after the first are white so they
@@ -215,6 +216,21 @@ namespace SELROZA.WearCalc.Pages {
 			AppResultsStackLayoutCombinedResultsGraph.Children.Add(AppResultsAbsLayoutGraph);
 			AppResultsStackLayoutContent.Children.Add(AppResultsStackLayoutCombinedResultsGraph);
 
+			// Share, save and close
+			var actionsRow = new StackLayout {
+				Orientation = StackOrientation.Horizontal,
+				HorizontalOptions = LayoutOptions.Center,
+				Spacing = 30,
+				Margin = new Thickness(0, 20, 0, 0)
+			};
+			AppResultsLblActionShare = CreateActionLabel("AppResultsLblActionShare", AppResultsLblActionShare_Tapped);
+			AppResultsLblActionSave = CreateActionLabel("AppResultsLblActionSave", AppResultsLblActionSave_Tapped);
+			AppResultsLblActionClose = CreateActionLabel("AppResultsLblActionClose", AppResultsLblActionClose_Tapped);
+			actionsRow.Children.Add(AppResultsLblActionShare);
+			actionsRow.Children.Add(AppResultsLblActionSave);
+			actionsRow.Children.Add(AppResultsLblActionClose);
+			AppResultsStackLayoutContent.Children.Add(actionsRow);
+
 			Content = AppResultsStackLayoutContent;
 		}
 
@@ -257,6 +273,19 @@ namespace SELROZA.WearCalc.Pages {
 				Style = (Style)GetResource(styleKey)
 			};
 			label.SetBinding(Label.TextProperty, new Binding(path));
+			return label;
+		}
+
+		private static Label CreateActionLabel(string name, System.EventHandler tapped) {
+			var label = new Label {
+				AutomationId = name,
+				Style = (Style)GetResource("hyperlinkText")
+			};
+			// The action texts are app texts (Translator), not calculation texts.
+			label.SetBinding(Label.TextProperty, ((IMarkupExtension<BindingBase>)new TranslateExtension { Text = name }).ProvideValue(null));
+			var tap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
+			tap.Tapped += tapped;
+			label.GestureRecognizers.Add(tap);
 			return label;
 		}
 

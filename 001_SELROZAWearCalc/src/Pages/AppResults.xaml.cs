@@ -303,5 +303,27 @@ namespace SELROZA.WearCalc.Pages
 
         #endregion
 
+        #region Actions
+
+        private void AppResultsLblActionShare_Tapped(object sender, System.EventArgs e)
+        {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+            NavigationMessenger.Instance.Send(NavigationMessenger.NavigationMessages.NAVIGATE_After_AppResultsLblActionShare_Tapped);
+        }
+
+        private void AppResultsLblActionSave_Tapped(object sender, System.EventArgs e)
+        {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+            CalculationMessenger.Instance.Send(CalculationMessenger.CalcMessages.SAVE_CURRENT_CALCULATION_TO_DEVICE_STORE);
+        }
+
+        private void AppResultsLblActionClose_Tapped(object sender, System.EventArgs e)
+        {
+            AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
+            NavigationMessenger.Instance.Send(NavigationMessenger.NavigationMessages.NAVIGATE_After_AppResultsLblActionClose_Tapped);
+        }
+
+        #endregion
+
     }
 }
