@@ -152,10 +152,12 @@ namespace SELROZA.WearCalc.Tests
         }
 
         /// <summary>
-        /// Types the commands and waits until the device has run them all.
+        /// Types the commands, waits until the device has run them all and returns what it
+        /// printed meanwhile.
         /// </summary>
         public string Do(params string[] commands)
         {
+            var before = Output.Length;
             var marker = "done-" + Guid.NewGuid().ToString("N");
             foreach (var command in commands)
             {
@@ -163,7 +165,7 @@ namespace SELROZA.WearCalc.Tests
             }
             WriteLine("# " + marker);
             WaitFor(Regex.Escape("# " + marker), 120000);
-            return Output;
+            return Output.Substring(before);
         }
 
         /// <summary>
@@ -171,9 +173,7 @@ namespace SELROZA.WearCalc.Tests
         /// </summary>
         public string WaitForScreen(string text)
         {
-            var before = Output.Length;
-            Do("waitfor \"" + text + "\" 20000");
-            var screen = Output.Substring(before);
+            var screen = Do("waitfor \"" + text + "\" 20000");
             Xunit.Assert.True(screen.Contains("waitfor: ok"), Output);
             return screen;
         }
