@@ -42,7 +42,8 @@ namespace WearCalc.Device
   wait <ms>                     let the app run for <ms> milliseconds
   waitfor <text> [ms]           wait until the screen shows <text> (default 10000 ms)
   network off|on                switch the phone's network off or on
-  native <target>               the native control of an Entry, Editor or Picker renderer
+  native <target>               the native control of an Entry, Editor or Picker renderer (or
+                                of the first one inside target)
   quit                          end the device
 targets: an AutomationId, else the visible text of a button, then of a label, else an entry's
 placeholder or a picker's title; Outer/Inner finds Inner inside Outer. Quote a target that
@@ -440,7 +441,14 @@ has spaces where more arguments follow: type ""First name"" Ann";
 
         private string Native(string target)
         {
-            var view = Find(target) as VisualElement;
+            // A named control (a ContentView) stands for the first rendered view inside it, as for
+            // type.
+            Element element = Find(target);
+            var view = element as VisualElement;
+            if (view == null || Platform.GetRenderer(view) == null)
+            {
+                view = Screen.VisibleElements(element).OfType<VisualElement>().FirstOrDefault(v => Platform.GetRenderer(v) != null) ?? view;
+            }
             IVisualElementRenderer renderer = view == null ? null : Platform.GetRenderer(view);
             if (renderer == null)
             {
