@@ -27,11 +27,12 @@ namespace SELROZA.WearCalc.Pages
 
         public Settings()
         {
-            InitializeComponent();
-
             // The view model comes from the application resources under the UserVm key, the same
-            // resource the XAML binds through StaticResource.
+            // resource the XAML binds through StaticResource. It is read before InitializeComponent,
+            // whose bindings set the pickers' SelectedIndex and so already raise their handlers.
             _settingsVm = (SettingsViewModel)Application.Current.Resources["UserVm"];
+
+            InitializeComponent();
 
             #region BindingContext
 
