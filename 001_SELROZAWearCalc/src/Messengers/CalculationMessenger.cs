@@ -31,7 +31,6 @@ namespace SELROZA.WearCalc.Messengers
         {
             FRONTPAGE = 0,
             INTROPAGE = 1,
-            APPSTEP2 = 2,
             APPRESULTS = 3
         }
 

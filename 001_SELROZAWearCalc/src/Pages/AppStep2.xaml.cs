@@ -24,12 +24,6 @@ namespace SELROZA.WearCalc.Pages
             AppcenterAnalyticEvents.Instance.TrackNavigationToPage(Title);
         }
 
-        protected override void OnAppearing()
-        {
-            base.OnAppearing();
-            CalculationMessenger.Instance.Send(CalculationMessenger.CalcMessages.CALCULATION_VIEW_CHANGED, (int)CalculationMessenger.CalcViews.APPSTEP2);
-        }
-
         // The pickers' SelectedIndex is bound TwoWay, so the view model takes the new selection;
         // the handlers track the choice.
         private void AppStep2PickerComparisonMode_OnSelectedIndexChanged(object sender, EventArgs e)

@@ -138,11 +138,10 @@ namespace SELROZA.WearCalc.ViewModels
 
         public List<string> UILanguageChoices { get; } = new List<string> { Translator.Instance.Translate("LanguageEnglish") };
 
-        public int UILanguageIndex
-        {
-            get { return System.Array.IndexOf(UiCultures, Translator.Instance.ci.TwoLetterISOLanguageName) < 0 ? 0 : System.Array.IndexOf(UiCultures, Translator.Instance.ci.TwoLetterISOLanguageName); }
-            set { }
-        }
+        /// <summary>
+        /// The language in use; a language without resources shows as the first choice.
+        /// </summary>
+        public int UILanguageIndex => Math.Max(0, Array.IndexOf(UiCultures, Translator.Instance.ci.TwoLetterISOLanguageName));
 
         public List<string> UnitChoices { get; } = new List<string>
         {
