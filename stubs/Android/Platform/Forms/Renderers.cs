@@ -117,15 +117,17 @@ namespace Xamarin.Forms.Platform.Android
     }
 
     /// <summary>
-    /// An Entry as an EditText that shows its text and placeholder.
+    /// An Entry or Editor as an EditText that shows its text and placeholder.
     /// </summary>
-    public class EntryRenderer : ViewRenderer<Entry, EditText>
+    public abstract class InputViewRenderer<TView> : ViewRenderer<TView, EditText> where TView : InputView
     {
-        public EntryRenderer(Context context) : base(context)
+        protected InputViewRenderer(Context context) : base(context)
         {
         }
 
-        protected override void OnElementChanged(ElementChangedEventArgs<Entry> e)
+        protected abstract EditText CreateEditText();
+
+        protected override void OnElementChanged(ElementChangedEventArgs<TView> e)
         {
             base.OnElementChanged(e);
             if (e.NewElement == null)
@@ -134,7 +136,7 @@ namespace Xamarin.Forms.Platform.Android
             }
             if (Control == null)
             {
-                SetNativeControl(new EditText(Context));
+                SetNativeControl(CreateEditText());
             }
             Update();
         }
@@ -155,42 +157,30 @@ namespace Xamarin.Forms.Platform.Android
         }
     }
 
+    public class EntryRenderer : InputViewRenderer<Entry>
+    {
+        public EntryRenderer(Context context) : base(context)
+        {
+        }
+
+        protected override EditText CreateEditText()
+        {
+            return new EditText(Context);
+        }
+    }
+
     /// <summary>
-    /// An Editor as a multi-line EditText that shows its text and placeholder.
+    /// Multi-line.
     /// </summary>
-    public class EditorRenderer : ViewRenderer<Editor, EditText>
+    public class EditorRenderer : InputViewRenderer<Editor>
     {
         public EditorRenderer(Context context) : base(context)
         {
         }
 
-        protected override void OnElementChanged(ElementChangedEventArgs<Editor> e)
+        protected override EditText CreateEditText()
         {
-            base.OnElementChanged(e);
-            if (e.NewElement == null)
-            {
-                return;
-            }
-            if (Control == null)
-            {
-                SetNativeControl(new EditText(Context) { InputType = global::Android.Text.InputTypes.ClassText | global::Android.Text.InputTypes.TextFlagMultiLine });
-            }
-            Update();
-        }
-
-        protected override void OnElementPropertyChanged(object sender, PropertyChangedEventArgs e)
-        {
-            base.OnElementPropertyChanged(sender, e);
-            Update();
-        }
-
-        private void Update()
-        {
-            if (Control != null && Element != null)
-            {
-                Control.Text = Element.Text ?? string.Empty;
-                Control.Hint = Element.Placeholder;
-            }
+            return new EditText(Context) { InputType = global::Android.Text.InputTypes.ClassText | global::Android.Text.InputTypes.TextFlagMultiLine };
         }
     }
 
