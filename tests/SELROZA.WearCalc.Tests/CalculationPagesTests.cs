@@ -90,6 +90,7 @@ namespace SELROZA.WearCalc.Tests
             {
                 GoToStep2(phone);
                 Assert.Matches("Button +AppStep2BtnNext \"[^\"]*\"\\s*\n", phone.Do("screen"));
+                Assert.Contains("AppStep2CurrentServiceLife/CustomEntryWithStepperUnitLbl \"Days\"", phone.Do("pick AppStep2PickerUnitUsedForServiceLife 1", "screen"));
                 phone.Do("type AppStep2CurrentServiceLife " + value);
                 Assert.Matches("Button +AppStep2BtnNext .*\\[disabled\\]", phone.Do("screen"));
             }

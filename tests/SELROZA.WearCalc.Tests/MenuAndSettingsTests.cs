@@ -93,6 +93,14 @@ namespace SELROZA.WearCalc.Tests
                 var screen = phone.WaitForScreen("(AppStep2)");
                 Assert.Contains("AppStep2CurrentThickness/CustomEntryWithStepperEntry \"2\"", screen);
                 Assert.Contains("AppStep2CurrentThickness/CustomEntryWithStepperUnitLbl \"in\"", screen);
+                OpenSettings(phone);
+                phone.Do("pick SettingsPickerUnit 0", "tap UpdateBtnSettings");
+                phone.WaitForScreen("Your details have been updated");
+                phone.Do("accept");
+                screen = phone.WaitForScreen("(AppStep2)");
+                Assert.Contains("AppStep2CurrentThickness/CustomEntryWithStepperEntry \"51\"", screen);
+                Assert.Contains("AppStep2CurrentThickness/CustomEntryWithStepperUnitLbl \"mm\"", screen);
+                Assert.Matches("Button +AppStep2BtnNext \"[^\"]*\"\\s*\n", screen);
             }
         }
 

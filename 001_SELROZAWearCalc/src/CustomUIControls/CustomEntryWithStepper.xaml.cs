@@ -33,9 +33,9 @@ namespace SELROZA.WearCalc.CustomUIControls
 
 
         /// <summary>
-        /// The propertyChanged callback reruns the CLR setter, so values that arrive through
-        /// bindings also reach the header label. SetValue with an unchanged value raises no further
-        /// change, so this does not loop.
+        /// The propertyChanged callback writes the new value to the header label, so values that
+        /// arrive through bindings reach it too. It does not set the property again, which would
+        /// remove a OneWay binding.
         /// </summary>
         public static readonly BindableProperty HeaderLabelTextProperty =
         BindableProperty.Create("HeaderLabelText",
@@ -43,7 +43,7 @@ namespace SELROZA.WearCalc.CustomUIControls
                                 typeof(CustomEntryWithStepper),
                                 defaultValue: string.Empty,
                                 defaultBindingMode: BindingMode.OneWay,
-                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).HeaderLabelText = (string)nv
+                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).CustomEntryWithStepperLblHeader.Text = (string)nv
         );
         public string HeaderLabelText
         {
@@ -81,7 +81,7 @@ namespace SELROZA.WearCalc.CustomUIControls
                                 typeof(CustomEntryWithStepper),
                                 defaultValue: string.Empty,
                                 defaultBindingMode: BindingMode.OneWay,
-                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).EntryUnitText = (string)nv);
+                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).CustomEntryWithStepperUnitLbl.Text = (string)nv);
 
         public string EntryUnitText
         {
@@ -100,8 +100,7 @@ namespace SELROZA.WearCalc.CustomUIControls
                                 typeof(double),
                                 typeof(CustomEntryWithStepper),
                                 defaultValue: 1d,
-                                defaultBindingMode: BindingMode.OneWay,
-                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).StepperIncrement = (double)nv);
+                                defaultBindingMode: BindingMode.OneWay);
         public double StepperIncrement
         {
             set { SetValue(StepperIncrementProperty, value); }
@@ -115,14 +114,14 @@ namespace SELROZA.WearCalc.CustomUIControls
                                 typeof(CustomEntryWithStepper),
                                 defaultValue: 1d,
                                 defaultBindingMode: BindingMode.OneWay,
-                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).MaximumStepperValue = (double)nv);
+                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).EntryValidator.MaxValue = (double)nv);
         public double MaximumStepperValue
         {
             set 
             { 
                 SetValue(MaximumStepperValueProperty, value);
-                // The validator's upper limit is updated only here, so it always follows the
-                // stepper maximum. The default maximum is 1.
+                // The validator's upper limit is updated here and in the propertyChanged callback,
+                // so it always follows the stepper maximum. The default maximum is 1.
                 EntryValidator.MaxValue = value;
             }
             get { return (double)GetValue(MaximumStepperValueProperty); }
@@ -135,7 +134,7 @@ namespace SELROZA.WearCalc.CustomUIControls
                                 typeof(CustomEntryWithStepper),
                                 defaultValue: 0d,
                                 defaultBindingMode: BindingMode.OneWay,
-                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).MinimumStepperValue = (double)nv);
+                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).EntryValidator.MinValue = (double)nv);
 
         public double MinimumStepperValue
         {
@@ -169,7 +168,7 @@ namespace SELROZA.WearCalc.CustomUIControls
                                 typeof(CustomEntryWithStepper),
                                 defaultValue: string.Empty,
                                 defaultBindingMode: BindingMode.OneWay,
-                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).ImagePathValidationErrorIcon = (string)nv);
+                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).CustomEntryWithStepperValidationErrorsIcon.Source = (string)nv);
 
         public string ImagePathValidationErrorIcon
         {
@@ -185,8 +184,7 @@ namespace SELROZA.WearCalc.CustomUIControls
                                 typeof(string),
                                 typeof(CustomEntryWithStepper),
                                 defaultValue: string.Empty,
-                                defaultBindingMode: BindingMode.OneWay,
-                                propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).InfoDialogPage = (string)nv
+                                defaultBindingMode: BindingMode.OneWay
         );
         public string InfoDialogPage
         {
