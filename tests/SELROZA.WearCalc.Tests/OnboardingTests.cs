@@ -79,7 +79,10 @@ namespace SELROZA.WearCalc.Tests
                 phone.Do("tap WelcomeBtnContinue", "check TermsAndConditionsCheckBoxAgreeToTermsAndConditions", "tap TermsAndConditionsBtnContinue");
                 RegisteredPhone.FillRegistration(phone, RegisteredPhone.Email);
                 phone.Do("tap RegisterBtnRegister");
-                phone.WaitForScreen("(VerifyEmailAddress)");
+                Assert.DoesNotContain("Send again", phone.WaitForScreen("(VerifyEmailAddress)"));
+                phone.Do("tap \"Can't find the e-mail?\"");
+                phone.WaitForScreen("Send again");
+                Assert.DoesNotContain("Send again", phone.Do("tap \"Can't find the e-mail?\"", "wait 1000", "screen"));
             }
             Assert.Equal(2, Regex.Matches(registered.BackEnd.Output, "MAIL to: " + RegisteredPhone.Email).Count);
         }

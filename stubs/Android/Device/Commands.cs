@@ -577,7 +577,7 @@ has spaces where more arguments follow: type ""First name"" Ann";
                 scope = FindIn(scope, part);
                 if (scope == null)
                 {
-                    bool hidden = Platform.LogicalDescendants(page).Any(e => e.AutomationId == part);
+                    bool hidden = Platform.LogicalDescendants(page).Any(e => e.AutomationId == part || (e is Button button && button.Text == part) || (e is Label label && Screen.LabelText(label) == part));
                     throw new DeviceException("not found: " + part + (hidden ? " (it is hidden)" : string.Empty));
                 }
             }

@@ -66,13 +66,14 @@ namespace WearCalc.Device
         }
 
         /// <summary>
-        /// The elements under root whose IsVisible holds up the tree, in tree order.
+        /// The elements under root whose IsVisible holds and whose Opacity is not 0 up the tree, in
+        /// tree order.
         /// </summary>
         public static IEnumerable<Element> VisibleElements(Element root)
         {
             foreach (Element child in ((IElementController)root).LogicalChildren)
             {
-                if (child is VisualElement visual && !visual.IsVisible)
+                if (child is VisualElement visual && (!visual.IsVisible || visual.Opacity == 0))
                 {
                     continue;
                 }
