@@ -577,7 +577,7 @@ has spaces where more arguments follow: type ""First name"" Ann";
                 scope = FindIn(scope, part);
                 if (scope == null)
                 {
-                    bool hidden = Platform.LogicalDescendants(page).Any(e => e.AutomationId == part || (e is Button button && button.Text == part) || (e is Label label && Screen.LabelText(label) == part));
+                    bool hidden = Match(Platform.LogicalDescendants(page).ToList(), part) != null;
                     throw new DeviceException("not found: " + part + (hidden ? " (it is hidden)" : string.Empty));
                 }
             }
@@ -586,7 +586,14 @@ has spaces where more arguments follow: type ""First name"" Ann";
 
         private static Element FindIn(Element scope, string key)
         {
-            List<Element> elements = Screen.VisibleElements(scope).ToList();
+            return Match(Screen.VisibleElements(scope).ToList(), key);
+        }
+
+        /// <summary>
+        /// The first of the elements that the key names, by the order of the targets in help.
+        /// </summary>
+        private static Element Match(List<Element> elements, string key)
+        {
             return elements.FirstOrDefault(e => e.AutomationId == key)
                 ?? elements.FirstOrDefault(e => e is Button button && button.Text == key)
                 ?? elements.FirstOrDefault(e => e is Label label && Screen.LabelText(label) == key)
