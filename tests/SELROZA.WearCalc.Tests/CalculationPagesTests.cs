@@ -93,6 +93,12 @@ namespace SELROZA.WearCalc.Tests
                 Assert.Contains("AppStep2CurrentServiceLife/CustomEntryWithStepperUnitLbl \"Days\"", phone.Do("pick AppStep2PickerUnitUsedForServiceLife 1", "screen"));
                 phone.Do("type AppStep2CurrentServiceLife " + value);
                 Assert.Matches("Button +AppStep2BtnNext .*\\[disabled\\]", phone.Do("screen"));
+
+                // The target service life of the combined comparison counts too.
+                phone.Do("type AppStep2CurrentServiceLife 20", "pick AppStep2PickerComparisonMode 2");
+                Assert.Matches("Button +AppStep2BtnNext \"[^\"]*\"\\s*\n", phone.Do("screen"));
+                phone.Do("type AppStep2TargetServiceLife " + value);
+                Assert.Matches("Button +AppStep2BtnNext .*\\[disabled\\]", phone.Do("screen"));
             }
         }
     }

@@ -52,6 +52,12 @@ namespace SELROZA.WearCalc.Tests
             Assert.Equal("39.2", calc.ChartServiceLifetimeMaxcalueStringFormatted);
             Assert.Equal("12.8", calc.ChartThicknessMinimumBarValueStringFormatted);
             Assert.Equal("18.9", calc.ChartThicknessMiddleBarValueStringFormatted); // (25 + 12.766) / 2
+
+            // A fractional service life is scaled as entered: 20.5 * 1.9583 = 40.15.
+            calc.CurrentServiceLife = 20.5;
+            CalculationLogic.UpdateCalculationResults();
+            Assert.Equal(40.1458, calc.ResultEstimatedServiceLife, 4);
+            Assert.Equal("40.1", calc.EstimatedServiceLifeStringFormatted);
         }
 
         // Mild steel = 1, Hardox 500 = 4.7: a gain of 3.7, shown as 4.7 times.
@@ -144,6 +150,12 @@ namespace SELROZA.WearCalc.Tests
             Assert.Equal(1, calc.CurrentThickness, 6);
             Assert.Equal(20, calc.CurrentThicknessMaximumValue);
             Assert.Equal("0.51", calc.ResultThicknessReductionStringFormatted);  // 1 / 1.9583, in inches
+
+            // A fractional thickness is used as entered: 1.5 / 1.9583.
+            calc.CurrentThickness = 1.5;
+            CalculationLogic.UpdateCalculationResults();
+            Assert.Equal(0.766, calc.ResultThicknessReduction, 3);
+            Assert.Equal("0.77", calc.ResultThicknessReductionStringFormatted);
         }
 
         [Fact]

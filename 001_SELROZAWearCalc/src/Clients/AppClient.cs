@@ -41,8 +41,8 @@ namespace SELROZA.WearCalc.Clients
 
 
         /// <summary>
-        /// Returns true once any response arrives, even an error status, because ProcessResponse's
-        /// result is not checked. Returns false only on an exception, including a null u.
+        /// Returns ProcessResponse's result: true only for a success status whose start-up data was
+        /// broadcast. Returns false on an error status or an exception, including a null u.
         /// </summary>
         public async Task<bool> GetStartUpData(User u, DateTime currentTermsDate)
         {
@@ -58,8 +58,7 @@ namespace SELROZA.WearCalc.Clients
                                          "&currentTermsDate=" + currentTermsDate.Ticks.ToString() +
                                          "&device=" + Device.RuntimePlatform);
   
-                await ProcessResponse<StartUpDTO>(response, AppInitializeMessenger.AppInitMessages.APP_CLIENT_RESPONSE_STARTUP_DATA);
-                return true;
+                return await ProcessResponse<StartUpDTO>(response, AppInitializeMessenger.AppInitMessages.APP_CLIENT_RESPONSE_STARTUP_DATA);
             }
             catch (System.Threading.Tasks.TaskCanceledException ex)
             {

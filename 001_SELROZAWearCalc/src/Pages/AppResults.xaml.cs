@@ -39,6 +39,9 @@ namespace SELROZA.WearCalc.Pages
 
             // Analytics: Track when navigate to this page
             AppcenterAnalyticEvents.Instance.TrackNavigationToPage(this.Title);
+
+            // Effect.Resolve looks the effect up by its "group.name" string.
+            Effects.Add(Effect.Resolve("SELROZA.SafeAreaPaddingEffect"));
         }
 
         protected override void OnAppearing()
@@ -48,9 +51,6 @@ namespace SELROZA.WearCalc.Pages
             // This is sent on every appearance, including a return to this page from one pushed
             // after it.
             CalculationMessenger.Instance.Send(CalculationMessenger.CalcMessages.CALCULATION_VIEW_CHANGED, 3);
-
-            // Effect.Resolve looks the effect up by its "group.name" string.
-            Effects.Add(Effect.Resolve("SELROZA.SafeAreaPaddingEffect"));
 
         }
 
@@ -204,9 +204,11 @@ namespace SELROZA.WearCalc.Pages
 
                 var labelarea1 = new Rectangle(0.05, 0.07, 130, 50);
                 AbsoluteLayout.SetLayoutBounds(ChartLblBeforeUpgrading, labelarea1);
+                ChartLblBeforeUpgrading.FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
 
                 var labelarea2 = new Rectangle(0.71, 0.07, 130, 50);
                 AbsoluteLayout.SetLayoutBounds(ChartLblAfterUpgrading, labelarea2);
+                ChartLblAfterUpgrading.FontSize = Device.GetNamedSize(NamedSize.Small, typeof(Label));
 
 
                 // In this layout the first thickness value sits at 0.565, while the other four sit
@@ -217,6 +219,7 @@ namespace SELROZA.WearCalc.Pages
 
                 var labelarea1a = new Rectangle(0.079, 0.63, 42, 20);
                 AbsoluteLayout.SetLayoutBounds(ChartLblThickUnit1, labelarea1a);
+                ChartLblThickUnit1.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
 
 
                 var labelarea4 = new Rectangle(0.32, 0.58, 42, 25);
@@ -227,6 +230,7 @@ namespace SELROZA.WearCalc.Pages
             
                 var labelarea2a = new Rectangle(0.32, 0.63, 42, 20);
                 AbsoluteLayout.SetLayoutBounds(ChartLblThickUnit2, labelarea2a);
+                ChartLblThickUnit2.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
 
                 var labelarea5 = new Rectangle(0.54, 0.58, 42, 25);
                 AbsoluteLayout.SetLayoutBounds(ChartLblThick3, labelarea5);
@@ -235,6 +239,7 @@ namespace SELROZA.WearCalc.Pages
 
                 var labelarea3a = new Rectangle(0.54, 0.63, 42, 20);
                 AbsoluteLayout.SetLayoutBounds(ChartLblThickUnit3, labelarea3a);
+                ChartLblThickUnit3.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
 
                 var labelarea6 = new Rectangle(0.733, 0.58, 42, 25);
                 AbsoluteLayout.SetLayoutBounds(ChartLblThick4, labelarea6);
@@ -243,6 +248,7 @@ namespace SELROZA.WearCalc.Pages
 
                 var labelarea4a = new Rectangle(0.733, 0.63, 42, 20);
                 AbsoluteLayout.SetLayoutBounds(ChartLblThickUnit4, labelarea4a);
+                ChartLblThickUnit4.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
                 
                 var labelarea7 = new Rectangle(0.916, 0.58, 42, 25);
                 AbsoluteLayout.SetLayoutBounds(ChartLblThick5, labelarea7);
@@ -251,6 +257,7 @@ namespace SELROZA.WearCalc.Pages
 
                 var labelarea5a = new Rectangle(0.916, 0.63, 42, 20);
                 AbsoluteLayout.SetLayoutBounds(ChartLblThickUnit5, labelarea5a);
+                ChartLblThickUnit5.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
 
 
                 // Life values use a fixed 12 here rather than a named size, so they do not follow
@@ -262,6 +269,7 @@ namespace SELROZA.WearCalc.Pages
 
                 var labelarea9 = new Rectangle(0.079, 0.91, 42, 20);
                 AbsoluteLayout.SetLayoutBounds(ChartLblLifeUnit1, labelarea9);
+                ChartLblLifeUnit1.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
 
 
                 var labelarea10 = new Rectangle(0.32, 0.88, 59, 35);
@@ -271,6 +279,7 @@ namespace SELROZA.WearCalc.Pages
 
                 var labelarea10a = new Rectangle(0.32, 0.91, 42, 20);
                 AbsoluteLayout.SetLayoutBounds(ChartLblLifeUnit2, labelarea10a);
+                ChartLblLifeUnit2.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
 
 
                 var labelarea11 = new Rectangle(0.54, 0.88, 59, 35);
@@ -280,6 +289,7 @@ namespace SELROZA.WearCalc.Pages
 
                 var labelarea11a = new Rectangle(0.54, 0.91, 42, 20);
                 AbsoluteLayout.SetLayoutBounds(ChartLblLifeUnit3, labelarea11a);
+                ChartLblLifeUnit3.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
 
 
                 var labelarea12 = new Rectangle(0.738, 0.88, 59, 35);
@@ -289,6 +299,7 @@ namespace SELROZA.WearCalc.Pages
 
                 var labelarea12a = new Rectangle(0.733, 0.91, 42, 20);
                 AbsoluteLayout.SetLayoutBounds(ChartLblLifeUnit4, labelarea12a);
+                ChartLblLifeUnit4.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
 
 
                 var labelarea13 = new Rectangle(0.934, 0.88, 59, 35);
@@ -298,6 +309,7 @@ namespace SELROZA.WearCalc.Pages
 
                 var labelarea13a = new Rectangle(0.914, 0.91, 42, 20);
                 AbsoluteLayout.SetLayoutBounds(ChartLblLifeUnit5, labelarea13a);
+                ChartLblLifeUnit5.FontSize = Device.GetNamedSize(NamedSize.Micro, typeof(Label));
             }
         }
 

@@ -187,9 +187,9 @@ namespace SELROZA.WearCalc.Pages
             enableTrigger.Conditions.Add(Condition(AppStep2PickerComparisonMode, "SelectedIndex", "dataZeroOrGt", "true"));
             enableTrigger.Conditions.Add(Condition(AppStep2PickerUnitUsedForServiceLife, "SelectedIndex", "dataZeroOrGt", "true"));
             enableTrigger.Conditions.Add(Condition(AppStep2CurrentServiceLife, "EntryText.Length", "dataHasBeenEntered", "true"));
-            enableTrigger.Conditions.Add(Condition(AppStep2MinimumAllowedThickness, "EntryText.Length", "dataHasBeenEntered", "true"));
+            enableTrigger.Conditions.Add(Condition(AppStep2TargetServiceLife, "EntryText.Length", "dataHasBeenEntered", "true"));
             enableTrigger.Conditions.Add(Condition(AppStep2CurrentServiceLife, "ValidationError", null, "false"));
-            enableTrigger.Conditions.Add(Condition(AppStep2MinimumAllowedThickness, "ValidationError", null, "false"));
+            enableTrigger.Conditions.Add(Condition(AppStep2TargetServiceLife, "ValidationError", null, "false"));
             enableTrigger.Conditions.Add(Condition(AppStep2CurrentThickness, "EntryText.Length", "dataHasBeenEntered", "true"));
             enableTrigger.Conditions.Add(Condition(AppStep2MinimumAllowedThickness, "EntryText.Length", "dataHasBeenEntered", "true"));
             enableTrigger.Conditions.Add(Condition(AppStep2CurrentThickness, "ValidationError", null, "false"));

@@ -33,7 +33,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
             return result;
         }
 
-        public AdvancedServiceLifeResult GetAdvancedServiceLife(ServiceLifeCalcResult serviceLifeCalc, int serviceTime)
+        public AdvancedServiceLifeResult GetAdvancedServiceLife(ServiceLifeCalcResult serviceLifeCalc, double serviceTime)
         {
             // Scales the service time by the ratio, e.g. 100 hours with a result of 0.25 gives
             // 125.

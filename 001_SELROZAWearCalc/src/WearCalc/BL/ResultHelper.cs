@@ -38,7 +38,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                                                         .GetServiceLife(rockType, referenceType, wearSteelType);
 
                 var advancedServiceLifeCalcResult = Calculation.Instance
-                                                               .GetAdvancedServiceLife(serviceLifeCalcResult, (int)currentServiceLife);
+                                                               .GetAdvancedServiceLife(serviceLifeCalcResult, currentServiceLife);
 
                 return advancedServiceLifeCalcResult.CompareServiceTime;
             }
@@ -74,7 +74,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                                                         .GetServiceLife(rockType, referenceType, wearSteelType);
 
                 var advancedServiceLifeCalcResult = Calculation.Instance
-                                                               .GetAdvancedServiceLife(serviceLifeCalcResult, (int)currentServiceLife);
+                                                               .GetAdvancedServiceLife(serviceLifeCalcResult, currentServiceLife);
 
                 if (advancedServiceLifeCalcResult.CompareServiceTime >= 100)
                 {
@@ -288,7 +288,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                     {
                         var thicknessCalcResult = Calculation.Instance
                                                              .GetAdvancedThickness(serviceLifeCalcResult,
-                                                                                   Convert.ToInt32(currentThickness));
+                                                                                   currentThickness);
 
                         return thicknessCalcResult.CorrespondingThickness;
                     }
@@ -344,7 +344,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                     {
                         var thicknessCalcResult = Calculation.Instance
                                                              .GetAdvancedThickness(serviceLifeCalcResult,
-                                                                                   Convert.ToInt32(currentThickness));
+                                                                                   currentThickness);
 
                         switch ((WearCalcMetricUnitType)measurementUnitIndex)
                         {
@@ -400,7 +400,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                     {
                         var thicknessCalcResult = Calculation.Instance
                                                              .GetAdvancedThickness(serviceLifeCalcResult,
-                                                                                   Convert.ToInt32(currentThickness));
+                                                                                   currentThickness);
 
                         return thicknessCalcResult.WeightPercentage;
                     }
@@ -437,7 +437,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                     {
                         var thicknessCalcResult = Calculation.Instance
                                                              .GetAdvancedThickness(serviceLifeCalcResult,
-                                                                                   Convert.ToInt32(currentThickness));
+                                                                                   currentThickness);
 
                         return thicknessCalcResult.WeightPercentage.ToString("0.0") + " %";
                     }
@@ -466,9 +466,8 @@ namespace SELROZA.WearCalc.WearCalc.BL
 
             if (serviceLifeMaxValue >= 100)
             {
-                // Rounding to one decimal before formatting with "0" makes 150.46 become 150.5 and
-                // then "150".
-                return Math.Round(serviceLifeMaxValue, 1).ToString("0");
+                // Formatting with "0" rounds once, so 150.46 becomes "150".
+                return serviceLifeMaxValue.ToString("0");
             }
             else
             {
