@@ -1,6 +1,7 @@
 using System.Net;
 using System.Net.Sockets;
 using System.Text.RegularExpressions;
+using SELROZA.WearCalc.Android.Dependency;
 using SELROZA.WearCalc.Translations;
 using Xunit;
 
@@ -34,6 +35,9 @@ namespace SELROZA.WearCalc.Tests
                 Assert.Matches("Picker +RegisterPickerUnit \"in\" .* 1/2", screen);
                 Assert.DoesNotContain("LIST DIALOG", screen);
             }
+
+            // A renderer that never got its native control is disposed without an error.
+            new CustomPickerRenderer(global::Android.App.Application.Context).Dispose();
         }
 
         [Fact]

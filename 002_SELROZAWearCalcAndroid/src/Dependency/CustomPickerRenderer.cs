@@ -79,7 +79,10 @@ namespace SELROZA.WearCalc.Android.Dependency
         }
         protected override void Dispose(bool disposing)
         {
-            Control.Click -= Control_Click;
+            if (Control != null)
+            {
+                Control.Click -= Control_Click;
+            }
             base.Dispose(disposing);
         }
         protected void Control_Click(object sender, System.EventArgs e)
@@ -98,7 +101,7 @@ namespace SELROZA.WearCalc.Android.Dependency
                 {
                     model.SelectedIndex = listViewEventArgs.Position;
                     this.Control?.ClearFocus();
-                    _dialog?.Hide();
+                    _dialog?.Dismiss();
                     _dialog?.Dispose();
                     _dialog = null;
                 }
@@ -126,7 +129,7 @@ namespace SELROZA.WearCalc.Android.Dependency
             // Button and title views exist only after Show, so the styling below must follow it.
             _dialog.Show();
 
-            global::Android.Widget.Button b = _dialog.GetButton((int)DialogButtonType.Positive);
+            global::Android.Widget.Button b = _dialog.GetButton((int)DialogButtonType.Negative);
             b.TextSize = 16;
             LinearLayout parent = (LinearLayout)b.Parent;
             parent.SetGravity(GravityFlags.CenterHorizontal);
