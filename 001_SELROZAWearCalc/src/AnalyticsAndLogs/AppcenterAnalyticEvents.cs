@@ -66,8 +66,8 @@ namespace SELROZA.WearCalc.AnalyticsAndLogs
         {
             try
             {
-                DateTime msg = DateTime.Now;
-                TimeSpan msg1 = msg.Subtract(this.initializationTimestamp);
+                DateTime now = DateTime.Now;
+                TimeSpan timeSpanFromInitialization = now.Subtract(this.initializationTimestamp);
                 Analytics.TrackEvent(
                     "tapControl",
                     new Dictionary<string, string>{
@@ -75,7 +75,7 @@ namespace SELROZA.WearCalc.AnalyticsAndLogs
                       { "ElementName", tappedView.AutomationId},
                       { "DeviceRuntimePlatform", Device.RuntimePlatform},
                       { "DeviceIdiom", Device.Idiom.ToString()},
-                      { "MinutesFromAppInit", msg1.TotalMinutes.ToString()},
+                      { "MinutesFromAppInit", timeSpanFromInitialization.TotalMinutes.ToString()},
                     }
                 );
             } catch (Exception exception)

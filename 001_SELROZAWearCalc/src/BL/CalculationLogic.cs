@@ -127,9 +127,9 @@ namespace SELROZA.WearCalc.BL
         /// async void: the caller cannot await the save, and an exception thrown by the store call
         /// is not returned to the caller.
         /// </summary>
-        public static async void SaveTermsToDeviceStorage(Terms value)
+        public static async void SaveTermsToDeviceStorage(Terms terms)
         {
-            await value.StoreTermsToDevice();
+            await terms.StoreTermsToDevice();
         }
         public static async void SaveUserToDeviceStorage(User user)
         {

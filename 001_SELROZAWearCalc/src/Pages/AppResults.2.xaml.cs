@@ -134,7 +134,7 @@ namespace SELROZA.WearCalc.Pages {
 				Margin = new Thickness(0, 10, 0, 14),
 				Style = (Style)GetResource("ContentTextCenter")
 			};
-			AppResultsLblNoticeDuroxite100.SetBinding(Label.TextProperty, Translate("AppResultsLblNoticeDuroxite100"));
+			AppResultsLblNoticeDuroxite100.SetBinding(Label.TextProperty, TranslateWearCalc("AppResultsLblNoticeDuroxite100"));
 			AppResultsLblNoticeDuroxite100.SetBinding(VisualElement.IsVisibleProperty, new Binding("AppResultsLblNoticeDuroxite100_Visible"));
 			AppResultsStackLayoutContent.Children.Add(AppResultsLblNoticeDuroxite100);
 
@@ -163,8 +163,8 @@ namespace SELROZA.WearCalc.Pages {
 			AbsoluteLayout.SetLayoutFlags(AppResultsImgCombinedResultGraphPath, AbsoluteLayoutFlags.All);
 			AppResultsChartAbsoluteLayoutArea.Children.Add(AppResultsImgCombinedResultGraphPath);
 
-			ChartLblBeforeUpgrading = CreateChartLabel(Translate("ResultChartLblBeforeUpgrading"), new Rectangle(0.05, 0.07, 130, 50), TextAlignment.Start, TextAlignment.Start, NamedSize.Small, ChartGrayText);
-			ChartLblAfterUpgrading = CreateChartLabel(Translate("ResultChartLblAfterUpgrading"), new Rectangle(0.71, 0.07, 130, 50), TextAlignment.Start, TextAlignment.Start, NamedSize.Small, ChartGrayText);
+			ChartLblBeforeUpgrading = CreateChartLabel(TranslateWearCalc("ResultChartLblBeforeUpgrading"), new Rectangle(0.05, 0.07, 130, 50), TextAlignment.Start, TextAlignment.Start, NamedSize.Small, ChartGrayText);
+			ChartLblAfterUpgrading = CreateChartLabel(TranslateWearCalc("ResultChartLblAfterUpgrading"), new Rectangle(0.71, 0.07, 130, 50), TextAlignment.Start, TextAlignment.Start, NamedSize.Small, ChartGrayText);
 
 			ChartLblThick1 = CreateChartLabel(new Binding("ChartCurrentThickness"), new Rectangle(0.079, 0.58, 42, 25), TextAlignment.Center, TextAlignment.Center, NamedSize.Small, ChartGrayText);
 			ChartLblThickUnit1 = CreateChartLabel(new Binding("MeasurementUnitText"), new Rectangle(0.079, 0.63, 42, 20), TextAlignment.Center, TextAlignment.Center, NamedSize.Micro, ChartGrayText);
@@ -238,7 +238,7 @@ namespace SELROZA.WearCalc.Pages {
 			return Application.Current.Resources[key];
 		}
 
-		private static BindingBase Translate(string key) {
+		private static BindingBase TranslateWearCalc(string key) {
 			var extension = new TranslateWearCalcExtension { Text = key };
 			// The extension is used outside XAML, so no service provider exists; it is passed
 			// null.
@@ -263,7 +263,7 @@ namespace SELROZA.WearCalc.Pages {
 				HorizontalTextAlignment = TextAlignment.Center,
 				Style = (Style)GetResource("ContentTextCenter")
 			};
-			label.SetBinding(Label.TextProperty, Translate(name));
+			label.SetBinding(Label.TextProperty, TranslateWearCalc(name));
 			return label;
 		}
 

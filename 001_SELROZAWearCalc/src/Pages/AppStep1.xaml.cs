@@ -52,7 +52,7 @@ namespace SELROZA.WearCalc.Pages {
 
         // The pickers' SelectedIndex is bound TwoWay, so the view model takes the new selection;
         // the handlers track the choice.
-        private void AppStep1LblRockType_OnSelectedIndexChanged(object sender, System.EventArgs e) {
+        private void AppStep1PickerRockType_OnSelectedIndexChanged(object sender, System.EventArgs e) {
             AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
         }
 
@@ -156,7 +156,7 @@ namespace SELROZA.WearCalc.Pages {
             AppStep1LblRockType = CreateFieldLabel("AppStep1LblRockType");
             AppStep1PickerRockType = CreatePicker("AppStep1PickerRockType", "AppStep1LblRockTypePickerLabel",
                 "AppStep1PickerRockTypeItemsSource", "AppStep1PickerRockTypeSelectedIndex");
-            AppStep1PickerRockType.SelectedIndexChanged += AppStep1LblRockType_OnSelectedIndexChanged;
+            AppStep1PickerRockType.SelectedIndexChanged += AppStep1PickerRockType_OnSelectedIndexChanged;
             AppStep1StackLayoutContent.Children.Add(CreateFieldContainer(AppStep1LblRockType, AppStep1PickerRockType));
 
             // Reference steel
@@ -179,7 +179,7 @@ namespace SELROZA.WearCalc.Pages {
                 HorizontalTextAlignment = TextAlignment.Center,
                 Margin = new Thickness(0, 10, 0, 0)
             };
-            AppStep1LblSelectGuide.SetBinding(Label.TextProperty, Translate("AppStep1LblSelectGuide"));
+            AppStep1LblSelectGuide.SetBinding(Label.TextProperty, TranslateWearCalc("AppStep1LblSelectGuide"));
             AppStep1LblSelectGuide.SetBinding(VisualElement.IsVisibleProperty, new Binding("AppStep1LblSelectGuide_Visible"));
             AppStep1StackLayoutContent.Children.Add(AppStep1LblSelectGuide);
 
@@ -189,7 +189,7 @@ namespace SELROZA.WearCalc.Pages {
                 Margin = new Thickness(0, 8, 0, 14),
                 Style = FindResource<Style>("ContentTextCenter")
             };
-            AppResultsLblNoticeDuroxite100.SetBinding(Label.TextProperty, Translate("AppResultsLblNoticeDuroxite100"));
+            AppResultsLblNoticeDuroxite100.SetBinding(Label.TextProperty, TranslateWearCalc("AppResultsLblNoticeDuroxite100"));
             AppResultsLblNoticeDuroxite100.SetBinding(VisualElement.IsVisibleProperty, new Binding("AppResultsLblNoticeDuroxite100_Visible"));
             AppStep1StackLayoutContent.Children.Add(AppResultsLblNoticeDuroxite100);
 
@@ -251,7 +251,7 @@ namespace SELROZA.WearCalc.Pages {
                 AutomationId = "AppStep1LblServiceLifeResultSubTitleHeader",
                 Style = FindResource<Style>("ContentTextCenter")
             };
-            AppStep1LblServiceLifeResultSubTitleHeader.SetBinding(Label.TextProperty, Translate("AppStep1LblServiceLifeResultSubTitleHeader"));
+            AppStep1LblServiceLifeResultSubTitleHeader.SetBinding(Label.TextProperty, TranslateWearCalc("AppStep1LblServiceLifeResultSubTitleHeader"));
             AppStep1LblServiceLifeResultSubTitleHeader.SetBinding(VisualElement.IsVisibleProperty,
                 new Binding("AppStep1LblServiceLifeResultSubTitleHeader_IsVisible"));
             AppStep1StackLayoutServiceLifePercentageResult.Children.Add(AppStep1LblServiceLifeResultSubTitleHeader);
@@ -260,7 +260,7 @@ namespace SELROZA.WearCalc.Pages {
                 AutomationId = "AppStep1LblServiceLifeResultSubTitleHeaderTimes",
                 Style = FindResource<Style>("ContentTextCenter")
             };
-            AppStep1LblServiceLifeResultSubTitleHeaderTimes.SetBinding(Label.TextProperty, Translate("AppStep1LblServiceLifeResultSubTitleHeaderTimes"));
+            AppStep1LblServiceLifeResultSubTitleHeaderTimes.SetBinding(Label.TextProperty, TranslateWearCalc("AppStep1LblServiceLifeResultSubTitleHeaderTimes"));
             AppStep1LblServiceLifeResultSubTitleHeaderTimes.SetBinding(VisualElement.IsVisibleProperty,
                 new Binding("AppStep1LblServiceLifeResultSubTitleHeaderTimes_IsVisible"));
             AppStep1StackLayoutServiceLifePercentageResult.Children.Add(AppStep1LblServiceLifeResultSubTitleHeaderTimes);
@@ -269,7 +269,7 @@ namespace SELROZA.WearCalc.Pages {
                 AutomationId = "AppStep1LblServiceLifeResultGuide",
                 Style = FindResource<Style>("microHelperTextCenter")
             };
-            AppStep1LblServiceLifeResultGuide.SetBinding(Label.TextProperty, Translate("AppStep1LblServiceLifeResultGuide"));
+            AppStep1LblServiceLifeResultGuide.SetBinding(Label.TextProperty, TranslateWearCalc("AppStep1LblServiceLifeResultGuide"));
             AppStep1StackLayoutServiceLifePercentageResult.Children.Add(AppStep1LblServiceLifeResultGuide);
 
             AppStep1StackLayoutContent.Children.Add(AppStep1StackLayoutServiceLifePercentageResult);
@@ -315,7 +315,7 @@ namespace SELROZA.WearCalc.Pages {
             return (T)Application.Current.Resources[key];
         }
 
-        private static BindingBase Translate(string key) {
+        private static BindingBase TranslateWearCalc(string key) {
             return ((IMarkupExtension<BindingBase>)new TranslateWearCalcExtension { Text = key }).ProvideValue(null);
         }
 
@@ -326,7 +326,7 @@ namespace SELROZA.WearCalc.Pages {
                 Style = FindResource<Style>("AboveEntryLabel"),
                 InputTransparent = true
             };
-            label.SetBinding(Label.TextProperty, Translate(key));
+            label.SetBinding(Label.TextProperty, TranslateWearCalc(key));
             return label;
         }
 
@@ -339,7 +339,7 @@ namespace SELROZA.WearCalc.Pages {
             // The image is set as a plain string, so CustomPicker has to resolve the file name
             // itself.
             picker.SetValue(CustomPicker.ImageProperty, "dropdownArrow.png");
-            picker.SetBinding(Picker.TitleProperty, Translate(titleKey));
+            picker.SetBinding(Picker.TitleProperty, TranslateWearCalc(titleKey));
             picker.SetBinding(Picker.ItemsSourceProperty, new Binding(itemsSourcePath));
             // SelectedIndex is bound to the view model, so the view model's index drives both the
             // shown choice and the Next trigger.

@@ -92,10 +92,10 @@ namespace SELROZA.WearCalc.Validations
 
         private bool Validate(string text)
         {
-            var message = GetMessageKey(text ?? string.Empty);
-            Message = message == null ? string.Empty : Translator.Instance.Translate(message);
-            IsVisibleMessage = message != null;
-            return message == null;
+            var messageKey = GetMessageKey(text ?? string.Empty);
+            Message = messageKey == null ? string.Empty : Translator.Instance.Translate(messageKey);
+            IsVisibleMessage = messageKey != null;
+            return messageKey == null;
         }
 
         private string GetMessageKey(string text)

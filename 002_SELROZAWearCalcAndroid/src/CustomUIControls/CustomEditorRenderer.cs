@@ -21,9 +21,9 @@ namespace SELROZA.WearCalc.Android.CustomUIControls
             Control?.SetBackgroundColor(global::Android.Graphics.Color.Transparent);
             int? bottomPadding = Control?.PaddingBottom;
             // Bottom padding shrinks by 5 only when above 5, e.g. 12 becomes 7, while 4 stays 4.
-            int? paddingTop = (bottomPadding > 5) ? bottomPadding - 5 : bottomPadding;
+            int? reducedBottomPadding = (bottomPadding > 5) ? bottomPadding - 5 : bottomPadding;
             // Left, top and right padding are kept; 0 is used only if Control is null.
-            Control?.SetPadding(Control?.PaddingLeft ?? 0, Control?.PaddingTop ?? 0, Control?.PaddingRight ?? 0, paddingTop ?? 0);
+            Control?.SetPadding(Control?.PaddingLeft ?? 0, Control?.PaddingTop ?? 0, Control?.PaddingRight ?? 0, reducedBottomPadding ?? 0);
         }
     }
 }

@@ -9,7 +9,7 @@ using Java.Lang;
 using Xamarin.Forms;
 using Xamarin.Forms.Internals;
 using Xamarin.Forms.Platform.Android;
-using SELROZAWearCalc = SELROZA.WearCalc.CustomUIControls;
+using SELROZA.WearCalc.CustomUIControls;
 
 [assembly: ExportRenderer(typeof(SELROZA.WearCalc.CustomUIControls.CustomPicker), typeof(SELROZA.WearCalc.Android.Dependency.CustomPickerRenderer))]
 
@@ -21,7 +21,7 @@ namespace SELROZA.WearCalc.Android.Dependency
     /// </summary>
     public class CustomPickerRenderer : PickerRenderer
     {
-        SELROZAWearCalc.CustomPicker element;
+        CustomPicker element;
         private AlertDialog _dialog;
 
         public CustomPickerRenderer(Context context) : base(context)
@@ -32,7 +32,7 @@ namespace SELROZA.WearCalc.Android.Dependency
         {
             base.OnElementChanged(e);
 
-            element = (SELROZAWearCalc.CustomPicker)this.Element;
+            element = (CustomPicker)this.Element;
             // Pickers without an image keep the default look and get no click handler.
             if (Control == null || Element == null || string.IsNullOrEmpty(element.Image))
             {

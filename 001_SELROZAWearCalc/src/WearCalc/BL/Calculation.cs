@@ -24,12 +24,12 @@ namespace SELROZA.WearCalc.WearCalc.BL
             var result = new ServiceLifeCalcResult();
 
             // Single throws when the pair is absent or occurs twice in the data.
-            var wearCalled = CalcData.Single(t => t.RockType == rockType && t.SteelType == steelCurrent).Value;
-            var wearCurrent = CalcData.Single(t => t.RockType == rockType && t.SteelType == steelCompare).Value;
+            var currentSteelWear = CalcData.Single(t => t.RockType == rockType && t.SteelType == steelCurrent).Value;
+            var compareSteelWear = CalcData.Single(t => t.RockType == rockType && t.SteelType == steelCompare).Value;
 
             // Ratio of the two wear values minus one, e.g. 1.5 / 1.2 - 1 = 0.25, a 25% increase. A
             // zero wear value for the current steel gives infinity or NaN.
-            result.Result = wearCurrent / wearCalled - 1; // Deduct 1 since we want the increase compared to the current
+            result.Result = compareSteelWear / currentSteelWear - 1; // Deduct 1 since we want the increase compared to the current
             return result;
         }
 
