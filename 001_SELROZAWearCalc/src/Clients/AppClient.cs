@@ -82,9 +82,9 @@ namespace SELROZA.WearCalc.Clients
 
             if (!response.IsSuccessStatusCode)
             {
-                Toaster.LongMessage(json.ToString());
+                Toaster.LongMessage(json);
 
-                SELROZAErrorHandling.HandleException(new SELROZAException(json.ToString()), true, SELROZAErrorHandling.UserFriendlyErrorMessage.ServerError);
+                SELROZAErrorHandling.HandleException(new SELROZAException(json), true, SELROZAErrorHandling.UserFriendlyErrorMessage.ServerError);
                 return response.IsSuccessStatusCode;
             }
 

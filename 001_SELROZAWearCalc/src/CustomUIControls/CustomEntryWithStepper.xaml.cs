@@ -152,7 +152,7 @@ namespace SELROZA.WearCalc.CustomUIControls
         BindableProperty.Create("StepperValue",
                                 typeof(double),
                                 typeof(CustomEntryWithStepper),
-                                defaultValue: (double)0,
+                                defaultValue: 0d,
                                 defaultBindingMode: BindingMode.TwoWay,
                                 propertyChanged: (bo, ov, nv) => (bo as CustomEntryWithStepper).StepperValue = (double)nv
         );

@@ -1,6 +1,5 @@
 using SELROZA.WearCalc.Extensions;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace SELROZA.WearCalc.Pages {
 
@@ -239,10 +238,9 @@ namespace SELROZA.WearCalc.Pages {
 		}
 
 		private static BindingBase TranslateWearCalc(string key) {
-			var extension = new TranslateWearCalcExtension { Text = key };
 			// The extension is used outside XAML, so no service provider exists; it is passed
 			// null.
-			return ((IMarkupExtension<BindingBase>)extension).ProvideValue(null);
+			return new TranslateWearCalcExtension { Text = key }.ProvideValue(null);
 		}
 
 		private static Label CreateHeaderLabel(string name) {
@@ -282,7 +280,7 @@ namespace SELROZA.WearCalc.Pages {
 				Style = (Style)GetResource("hyperlinkText")
 			};
 			// The action texts are app texts (Translator), not calculation texts.
-			label.SetBinding(Label.TextProperty, ((IMarkupExtension<BindingBase>)new TranslateExtension { Text = name }).ProvideValue(null));
+			label.SetBinding(Label.TextProperty, new TranslateExtension { Text = name }.ProvideValue(null));
 			var tap = new TapGestureRecognizer { NumberOfTapsRequired = 1 };
 			tap.Tapped += tapped;
 			label.GestureRecognizers.Add(tap);

@@ -31,7 +31,7 @@ namespace SELROZA.WearCalc.Pages
         public AppResults()
         {
             // This must run first, because it creates the named chart labels used in
-            // OnSizeAllocated. A Title given in XAML is also only set here, before the analytics
+            // OnSizeAllocated. The page's Title is also only set here, before the analytics
             // call below reads it.
             this.InitializeComponent();
             // This hides the NavigationPage bar for this page only.
@@ -50,7 +50,7 @@ namespace SELROZA.WearCalc.Pages
 
             // This is sent on every appearance, including a return to this page from one pushed
             // after it.
-            CalculationMessenger.Instance.Send(CalculationMessenger.CalcMessages.CALCULATION_VIEW_CHANGED, 3);
+            CalculationMessenger.Instance.Send(CalculationMessenger.CalcMessages.CALCULATION_VIEW_CHANGED, (int)CalculationMessenger.CalcViews.APPRESULTS);
 
         }
 

@@ -281,7 +281,7 @@ namespace SELROZA.WearCalc.Pages {
                 IsEnabled = false
             };
             AppStep1BtnNext.SetBinding(Button.TextProperty,
-                ((IMarkupExtension<BindingBase>)new TranslateExtension { Text = "AppStep1BtnNext" }).ProvideValue(null));
+                new TranslateExtension { Text = "AppStep1BtnNext" }.ProvideValue(null));
             AppStep1BtnNext.Clicked += AppStep1BtnNext_Clicked;
 
             var commonStates = new VisualStateGroup { Name = "CommonStates" };
@@ -316,7 +316,7 @@ namespace SELROZA.WearCalc.Pages {
         }
 
         private static BindingBase TranslateWearCalc(string key) {
-            return ((IMarkupExtension<BindingBase>)new TranslateWearCalcExtension { Text = key }).ProvideValue(null);
+            return new TranslateWearCalcExtension { Text = key }.ProvideValue(null);
         }
 
         private static Label CreateFieldLabel(string key) {

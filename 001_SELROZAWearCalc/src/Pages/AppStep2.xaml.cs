@@ -5,7 +5,6 @@ using SELROZA.WearCalc.CustomUIControls;
 using SELROZA.WearCalc.Extensions;
 using SELROZA.WearCalc.Messengers;
 using Xamarin.Forms;
-using Xamarin.Forms.Xaml;
 
 namespace SELROZA.WearCalc.Pages
 {
@@ -168,7 +167,7 @@ namespace SELROZA.WearCalc.Pages
             // Next button
             AppStep2BtnNext = new Button { AutomationId = "AppStep2BtnNext" };
             AppStep2BtnNext.SetBinding(Button.TextProperty,
-                ((IMarkupExtension<BindingBase>)new TranslateExtension { Text = "AppStep2BtnNext" }).ProvideValue(null));
+                new TranslateExtension { Text = "AppStep2BtnNext" }.ProvideValue(null));
             AppStep2BtnNext.Clicked += AppStep2BtnNext_Clicked;
             AppStep2BtnNext.Margin = new Thickness(0, 20, 0, 20);
             AppStep2BtnNext.Style = Resource<Style>("buttonStyle");
@@ -260,7 +259,7 @@ namespace SELROZA.WearCalc.Pages
 
         private static BindingBase TranslateWearCalc(string key)
         {
-            return ((IMarkupExtension<BindingBase>)new TranslateWearCalcExtension { Text = key }).ProvideValue(null);
+            return new TranslateWearCalcExtension { Text = key }.ProvideValue(null);
         }
 
         private static T Resource<T>(string key)

@@ -24,7 +24,7 @@ namespace SELROZA.WearCalc.Pages
 
             // Background checking starts when the page is constructed; in this page only the
             // change-address tap sends the matching stop.
-            UserMessenger.Instance.Send(SELROZA.WearCalc.Messengers.UserMessenger.UserMessages.CONTINOUS_VERIFY_USER_EMAIL_START);
+            UserMessenger.Instance.Send(UserMessenger.UserMessages.CONTINOUS_VERIFY_USER_EMAIL_START);
 
             this.Effects.Add(Effect.Resolve("SELROZA.SafeAreaPaddingEffect"));
         }
@@ -32,10 +32,10 @@ namespace SELROZA.WearCalc.Pages
         private static void GoBack_Tapped(object sender, EventArgs e)
         {
             // Checking is stopped before the back navigation is requested.
-            UserMessenger.Instance.Send(SELROZA.WearCalc.Messengers.UserMessenger.UserMessages.CONTINOUS_VERIFY_USER_EMAIL_STOP);
-            UserMessenger.Instance.Send(SELROZA.WearCalc.Messengers.UserMessenger.UserMessages.PICKER_LOCK);
+            UserMessenger.Instance.Send(UserMessenger.UserMessages.CONTINOUS_VERIFY_USER_EMAIL_STOP);
+            UserMessenger.Instance.Send(UserMessenger.UserMessages.PICKER_LOCK);
 
-            UserMessenger.Instance.Send(SELROZA.WearCalc.Messengers.UserMessenger.UserMessages.GO_BACK_FROM_VERIFY_EMAIL);
+            UserMessenger.Instance.Send(UserMessenger.UserMessages.GO_BACK_FROM_VERIFY_EMAIL);
         }
 
         private void VerifyEmailAddressBtnReSendEmail_OnClicked(object sender, EventArgs e)
@@ -43,7 +43,7 @@ namespace SELROZA.WearCalc.Pages
             // The cast holds because the tap recognizer's sender is the link Label.
             AppcenterAnalyticEvents.Instance.TrackTapControl((View)sender);
 
-            UserMessenger.Instance.Send(SELROZA.WearCalc.Messengers.UserMessenger.UserMessages.RESEND_EMAIL);
+            UserMessenger.Instance.Send(UserMessenger.UserMessages.RESEND_EMAIL);
         }
     }
 }

@@ -87,7 +87,7 @@ namespace SELROZA.WearCalc.Android.Dependency
         }
         protected void Control_Click(object sender, System.EventArgs e)
         {
-            var model = (Picker)Element;
+            var model = Element;
             // Items come from ItemsSource, so the list shows each item's string form.
             var items = new ArrayAdapter(Context, global::Android.Resource.Layout.SimpleListItem1, model.ItemsSource);
             var list = new global::Android.Widget.ListView(Context)

@@ -18,7 +18,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
 
             if (comparisonTypeIndex != (int)WearCalcComparisonType.ServiceLife)
             {
-                switch ((WearCalcTimeUnitType)timeUnitType)
+                switch (timeUnitType)
                 {
                     case WearCalcTimeUnitType.Hours:
                         {
@@ -43,7 +43,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
             else
             {
                 // Default values for Comparison using Service lifetime
-                switch ((WearCalcTimeUnitType)timeUnitType)
+                switch (timeUnitType)
                 {
                     case WearCalcTimeUnitType.Hours:
                         {
@@ -74,7 +74,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
         {
             var timeUnitType = (WearCalcTimeUnitType)timeUnitIndex;
 
-            switch ((WearCalcTimeUnitType)timeUnitType)
+            switch (timeUnitType)
             {
                 case WearCalcTimeUnitType.Hours:
                     {
@@ -108,7 +108,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
             {
                 case (int)WearCalcComparisonType.Thickness:
                     {
-                        switch ((WearCalcMetricUnitType)metricUnitType)
+                        switch (metricUnitType)
                         {
                             case WearCalcMetricUnitType.Metric:
                                 {
@@ -126,7 +126,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
                 case (int)WearCalcComparisonType.CombinedServiceLifeAndThickness:
                 default:
                     {
-                        switch ((WearCalcMetricUnitType)metricUnitType)
+                        switch (metricUnitType)
                         {
                             case WearCalcMetricUnitType.Metric:
                                 {
@@ -150,7 +150,7 @@ namespace SELROZA.WearCalc.WearCalc.BL
         {
             var metricUnitType = (WearCalcMetricUnitType)metricUnitTypeIndex;
 
-            switch ((WearCalcMetricUnitType)metricUnitType)
+            switch (metricUnitType)
             {
                 case WearCalcMetricUnitType.Metric:
                     {
